@@ -49,7 +49,7 @@ public class GameTests
     static List<string> PlayToEnd(LevelScreen screen)
     {
         List<string> asked = new List<string>();
-        while (screen.jogo.activeSelf)
+        while (screen.jogo.activeSelf && asked.Count < 10)
         {
             asked.Add(screen.video.clip.name);
             Press(RightOption(screen).ToString());
