@@ -28,9 +28,8 @@ namespace UnityEngine
         public static void Advance(float seconds)
         {
             float until = clock + seconds;
-            while (waiting.Count > 0 && waiting.Min(w => w.at) <= until)
+            while (waiting.Count > 0 && waiting.MinBy(w => w.at) is var next && next.at <= until)
             {
-                var next = waiting.OrderBy(w => w.at).First();
                 waiting.Remove(next);
                 clock = next.at;
                 Resume(next.routine);
