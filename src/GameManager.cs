@@ -76,14 +76,11 @@ public class GameManager : MonoBehaviour
             FindObjectOfType<AudioManager>().Play("End");
             Final.SetActive(true); 
             }else {
-            Button button1 = b1;
-            Button button2 = b2;
-            
             //botões normais
-            button1.image.color = corNormal;
-            button1.enabled = true;
-            button2.image.color = corNormal;
-            button2.enabled = true;
+            b1.image.color = corNormal;
+            b1.enabled = true;
+            b2.image.color = corNormal;
+            b2.enabled = true;
 
             getCurrentQuestion();
         }

@@ -100,26 +100,19 @@ public class GameManagerHard : MonoBehaviour
             FindObjectOfType<AudioManager>().Play("End");
             Final.SetActive(true); 
             }else {
-            Button button1 = b1;
-            Button button2 = b2;
-            Button button3 = b3;
-            Button button4 = b4;
-            Button button5 = b5;
-            Button button6 = b6;
-
             //botões normais
-            button1.image.color = corNormal;
-            button1.enabled = true;
-            button2.image.color = corNormal;
-            button2.enabled = true;
-            button3.image.color = corNormal;
-            button3.enabled = true;
-            button4.image.color = corNormal;
-            button4.enabled = true;
-            button5.image.color = corNormal;
-            button5.enabled = true;
-            button6.image.color = corNormal;
-            button6.enabled = true;
+            b1.image.color = corNormal;
+            b1.enabled = true;
+            b2.image.color = corNormal;
+            b2.enabled = true;
+            b3.image.color = corNormal;
+            b3.enabled = true;
+            b4.image.color = corNormal;
+            b4.enabled = true;
+            b5.image.color = corNormal;
+            b5.enabled = true;
+            b6.image.color = corNormal;
+            b6.enabled = true;
 
 
             getCurrentQuestion();
